@@ -65,8 +65,8 @@ public class SceneManagerScript : MonoBehaviour
     /// </summary>
     public void ContinueButton()
     {
-        //Turns off the toggle pause, nothing else
-        togglePause();
+        //Turns off the toggle pause and keeps the paused flag in step, as Update does
+        paused = togglePause();
     }
 
     /// <summary>

@@ -113,5 +113,7 @@ public class RuleTests : GameTest
         Level();
         Run("button Fire2", "frames 1");
         Assert.Equal(2, ActiveScene);
+        Run("button pause", "frames 1", "call SceneManager ContinueButton", "button Fire2", "frames 1");
+        Assert.Equal(2, ActiveScene);
     }
 }
