@@ -28,8 +28,8 @@ public class Ramp : Fixables {
         }
         else
         {
-            // Breaking the ramp clears the colliders at once, but a pending DelayedFix can switch
-            // them back on within 0.3 seconds.
+            // Breaking the ramp clears the colliders at once and stops any pending DelayedFix.
+            StopAllCoroutines();
             Top.GetComponent<MeshCollider>().enabled = false;
             Middle.GetComponent<MeshCollider>().enabled = false;
             Bottom.GetComponent<MeshCollider>().enabled = false;

@@ -149,9 +149,9 @@ namespace UnityEngine
             coroutine.wait = coroutine.routine.Current is WaitForSeconds wait ? wait.seconds : 0;
         }
 
-        internal static void StopCoroutines(GameObject gameObject)
+        internal static void StopCoroutines(Func<Coroutine, bool> match)
         {
-            foreach (var coroutine in coroutines.Where(c => c.owner.gameObject == gameObject))
+            foreach (var coroutine in coroutines.Where(match))
                 coroutine.done = true;
         }
     }
