@@ -54,7 +54,7 @@ public static class Scenes
         ladder.TopLimit = Make("TopLimit", ladder.gameObject).AddComponent<BoxCollider>();
         ladder.BottomLimit = Make("BottomLimit", ladder.gameObject).AddComponent<BoxCollider>();
         ladder.gameObject.AddComponent<AudioSource>();
-        var ladderSounds = ladder.gameObject.AddComponent<LAddersou>();
+        var ladderSounds = ladder.gameObject.AddComponent<LadderSound>();
         ladderSounds.FixLaddersound = Clip("FixLadder");
         ladderSounds.DestroyLaddersound = Clip("DestroyLadder");
 

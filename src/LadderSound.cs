@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// This class/file lays the soundtrack for when a ladder is broken or when its fixed
 /// </summary>
-public class LAddersou : MonoBehaviour
+public class LadderSound : MonoBehaviour
 {
     /// <summary>
     /// Two audio clips to be played
