@@ -30,7 +30,7 @@ public class SceneChangeScript : MonoBehaviour {
         randTime = Random.Range(1, 3);
 
         //Log the lines
-        StartCoroutine(PlaySoundCoroutine());
+        StartCoroutine(LogLineCoroutine());
 
         //Check if player already played the game
         //This can be enabled and disabled by the Scene Manager script
@@ -73,7 +73,7 @@ public class SceneChangeScript : MonoBehaviour {
     /// Coroutine that logs a random line of the characters after a random time
     /// </summary>
     /// <returns></returns>
-    IEnumerator PlaySoundCoroutine()
+    IEnumerator LogLineCoroutine()
     {
         //randmized time
         yield return new WaitForSeconds(randTime);
