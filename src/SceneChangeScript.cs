@@ -34,7 +34,7 @@ public class SceneChangeScript : MonoBehaviour {
 
         //Check if player already played the game
         //This can be enabled and disabled by the Scene Manager script
-        if ((PlayerPrefs.GetInt("CurrentScene")) == 0)
+        if (PlayerPrefs.GetInt("CurrentScene") == 0)
         {
             // CurrentScene is 0 only after the main menu; every level sets it to its own build
             // index.
@@ -130,7 +130,7 @@ public class SceneChangeScript : MonoBehaviour {
         yield return new WaitForSeconds(3);
 
         //If firstTime, go to scene 2
-        if ((PlayerPrefs.GetInt("CurrentScene")) == 0)
+        if (PlayerPrefs.GetInt("CurrentScene") == 0)
         {
             // Coming from the menu goes straight to scene 2; scene 1 is this transition scene.
             SceneManager.LoadScene(2);
@@ -140,7 +140,7 @@ public class SceneChangeScript : MonoBehaviour {
         {
             // Continues with the level after the one last played, using the build index the level
             // saved.
-            SceneManager.LoadScene((PlayerPrefs.GetInt("CurrentScene")) + 1);
+            SceneManager.LoadScene(PlayerPrefs.GetInt("CurrentScene") + 1);
         }
     }
 }
